@@ -253,8 +253,7 @@ public class ShopManager : MonoBehaviour
                 break;
 
             default:
-                // The message says "Box" even though this is the heart path.
-                Debug.LogError("Box" + heartNumberInShop + " isn't exist");
+                Debug.LogError("Heart" + heartNumberInShop + " isn't exist");
                 break;
         }
     }
@@ -653,7 +652,7 @@ public class ShopManager : MonoBehaviour
         // Reads index currentHealthUpgrade + 1, so HealthUpgradeAmount and HealthUpgradeMoney need
         // at least currentHealthUpgrade + 2 entries. The Length check here doesn't stop that read,
         // because the text line below also uses the next index on both branches.
-        if(currentHealthUpgrade >= HealthUpgradeAmount.Length || _money <= HealthUpgradeMoney[currentHealthUpgrade + 1])
+        if(currentHealthUpgrade >= HealthUpgradeAmount.Length || _money < HealthUpgradeMoney[currentHealthUpgrade + 1])
         {
             healthNextUpgradeAmount.text = "Update to " + HealthUpgradeAmount[currentHealthUpgrade + 1] + " health";
             healthBuyButton.GetComponent<Button>().interactable = false;
@@ -680,8 +679,7 @@ public class ShopManager : MonoBehaviour
             healthPriceText.color = Color.red;
         }
 
-        // Levels use "<", so a price equal to the balance is affordable. The health check uses
-        // "<=", so an equal balance there is treated as unaffordable.
+        // Levels use "<", so a price equal to the balance is affordable, as for the health upgrade.
         if(_money <  level02Price && _level02isOpen == 0)
         {
             level02SelectButton.GetComponent<Button>().interactable = false;
