@@ -23,9 +23,10 @@ public static class Scenes
     public static bool Click(string name)
     {
         var button = Engine.ActiveObjects.Where(o => o.name == name).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+        bool clickable = button != null && button.interactable;
         if (button == null)
             Console.WriteLine("There is no button " + name + " on the screen.");
-        else if (!button.interactable)
+        else if (!clickable)
             Console.WriteLine(name + " can't be clicked.");
         else
             button.onClick.Invoke();
@@ -33,7 +34,7 @@ public static class Scenes
         Engine.Frame();
         if (Engine.ScenesLoaded != loads)
             Engine.Frame();
-        return button != null && button.interactable;
+        return clickable;
     }
 
     static GameObject Place(GameObject go, Transform parent, float x, float y, float z = 0)

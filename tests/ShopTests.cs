@@ -55,7 +55,7 @@ public class ShopTests
     {
         Shop(0, () => PlayerPrefs.SetInt("Box04isOpen", 1));
         Scenes.Click("Boxes");
-        Scenes.Click("Box04Select");
+        Assert.True(Scenes.Click("Box04Select"));
 
         Assert.Equal("Selected", Label("Box04Select"));
         Assert.False(Clickable("Box04Select"));

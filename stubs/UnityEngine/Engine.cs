@@ -154,7 +154,7 @@ namespace UnityEngine
                 body.transform.position += body.velocity * Time.deltaTime;
             Triggers();
 
-            foreach (var b in Active<MonoBehaviour>())
+            foreach (var b in Active<MonoBehaviour>().Where(b => b.started))
                 b.Call("Update");
 
             foreach (var r in repeats.ToList())
