@@ -144,14 +144,17 @@ public class GameManager : MonoBehaviour {
 	/// <summary>
 	/// Damage drains the last living heart first. When it reaches zero or below, the overflow
 	/// carries to the next heart, e.g. with health 3 and 1 left on heart 2, removing 2 leaves heart
-	/// 1 at 2. Emptying the last heart recurses into case 0 and ends the round.
+	/// 1 at 2. Emptying the last heart recurses into case 0 and ends the round, only once.
 	/// </summary>
 	public void RemoveAndUpdateHealth(float removeAmount) 
 	{
 		switch(currentHeartNumber)
 		{
 			case 0:
-			GameOver();
+			if(!isPaused)
+			{
+				GameOver();
+			}
 			break;
 
 			case 1:
@@ -202,8 +205,8 @@ public class GameManager : MonoBehaviour {
 
 		}
 
-		// Each heart's alpha is its fraction of full health, e.g. 1.5 of 3 gives 0.5.
-		for(int i = 0; i < heartNumber; i++) 
+		// Each heart's alpha is its fraction of full health, e.g. 1.5 of 3 gives 0.5; only five hearts exist.
+		for(int i = 0; i < heartNumber && i < 5; i++) 
 		{
 			hearts[i].color = new Color(255, 255, 255, currentHealth[i]/health);
 		}

@@ -148,6 +148,26 @@ public class GameTests
         Assert.Equal("+2$", Get<Text>("AddedMoney").text);
     }
 
+    [Fact]
+    public void TwoNotesBurningAsTheLastHeartEmptiesSaveTheRoundOnce()
+    {
+        Round(() => PlayerPrefs.SetFloat("PlayerMoney", 10));
+        Drop(s => s.dollar2, 0);
+        Object.Instantiate(Get<MoneySpawner>("MoneySpawner").dollar1, new Vector3(4, -7, 0), Quaternion.identity);
+        Drop(s => s.dollar1, 5);
+
+        Assert.Equal(12, PlayerPrefs.GetFloat("PlayerMoney"));
+        Assert.Equal("Money = 12$", Get<Text>("OverallMoney").text);
+    }
+
+    [Fact]
+    public void BurningWithMoreThanFiveSavedHeartsRaisesNoError()
+    {
+        Round(() => PlayerPrefs.SetInt("HeartNumber", 6));
+        string log = Log(() => Drop(s => s.cent5, 5));
+        Assert.DoesNotContain("ERROR", log);
+    }
+
     [Theory]
     [InlineData("MainMenu", 0)]
     [InlineData("Shop", 1)]
