@@ -7,8 +7,7 @@ public class ControllingCameraAspectScript : MonoBehaviour {
 	
 	void Start ()
 	{
-		float Proportion = 2f/3f;
-		Proportion = 0.6081f;
+		float Proportion = 0.6081f;
 		float windowAspect = (float)Screen.width / (float)Screen.height;
 		// On a 9:16 screen, 0.5625 / 0.6081 ≈ 0.925, so the viewport gets 92.5% height, centred
 		// with y = 0.0375.
