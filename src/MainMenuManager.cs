@@ -25,7 +25,7 @@ public class MainMenuManager : MonoBehaviour
     {
         PlayClickSound();
         TurnOnLoadingScreen();
-        // Loads the scene at build index 1, so the build scene order must keep the game scene
+        // Loads the scene at build index 1, so the build scene order must keep the shop scene
         // there.
         Application.LoadLevel(1);
     }
